@@ -39,6 +39,12 @@ namespace PolyGo
 		public const int ButtonHeight = 25;
 
 		public const int RadiusAroundVertices = 5;
+
+		/// <summary>
+		/// The value of PolyGo.draggingVertex while no vertex is dragged; CursorOnVertex returns
+		/// vertex numbers from 1 up, and 0 for none.
+		/// </summary>
+		public const int InactiveVertex = 0;
 		public const int HorizontalSpace = 12;
 		public const int VerticalSpace = 10;
 

@@ -102,6 +102,26 @@ namespace PolyGo
 			return firstStep;
 		}
 		
+		/// <summary>
+		/// A regular polygon of numSides vertices at equal angles on a circle, in clockwise order
+		/// on screen so that GetAngle gives 180 - 360/numSides at every vertex, scaled so that
+		/// its width and height fit inside maxSize.
+		/// </summary>
+		public static Polygon GenerateRegularPolygon(int numSides, SizeF maxSize)
+		{
+			Polygon polygon = new Polygon(numSides);
+
+			// The angles grow clockwise on screen (y down), starting so that the last side lies
+			// flat at the bottom.
+			for (int v=0 ; v<numSides ; v++)
+			{
+				polygon.Vertices[v].X = (float)Math.Cos(((v + 0.5) * 360 / numSides + 90) * Math.PI / 180);
+				polygon.Vertices[v].Y = (float)Math.Sin(((v + 0.5) * 360 / numSides + 90) * Math.PI / 180);
+			}
+
+			return ScalePolygon(polygon, Math.Min(maxSize.Width / polygon.Width, maxSize.Height / polygon.Height));
+		}
+
 		public static Polygon AlignPolygon(Polygon polygon, PointF alignPoint)
 		{
 			Polygon alignedPolygon = new Polygon(polygon);

@@ -1013,8 +1013,8 @@ namespace PolyGo
 
 			// And filters the default extensions for the application
 			saveFileDialog.Title = "Save";
-			// The format is chosen by an exact match on the extension. Anything other than ".bmp",
-			// ".jpg" or ".jpeg", including other letter case, is saved as pattern data.
+			// The format is chosen by the extension, in any letter case. Anything other than ".bmp",
+			// ".jpg" or ".jpeg" is saved as pattern data.
 			saveFileDialog.DefaultExt = "poly";
 			saveFileDialog.Filter = "PolyGo Files (*.poly)|*.poly|24-bit Bitmap (*.bmp)|*.bmp|JPEG (*.jpg, *.jpeg)|*.jpg;*.jpeg|All Files|*.*";
 
@@ -1023,7 +1023,7 @@ namespace PolyGo
 				try
 				{
 					// Get the extension from the path
-					string extension = Path.GetExtension(saveFileDialog.FileName);
+					string extension = Path.GetExtension(saveFileDialog.FileName).ToLower();
 
 					// If it's (a) a bitmap, (b) a JPG or (c) or something else, perform the respective operation
 					if (extension == ".bmp")
@@ -1827,11 +1827,12 @@ namespace PolyGo
 			}
 
 			// Populate the values of the displacement panel accordingly
-			this.displacementNumericUpDown.Value = (decimal)this.drawingScheme.Displacement;
 			// If the value is set to "relative", select the "relative" radio button
 			if (drawingScheme.DisplacementMode == DrawingScheme.DisplacementType.Relative) this.relativeDisplacementRadioButton.Checked = true;
 			// Else, if the value is set to "fixed", select the "fixed" radio button
 			else if (drawingScheme.DisplacementMode == DrawingScheme.DisplacementType.Fixed) this.fixedDisplacementRadioButton.Checked = true;
+			// The amount comes after the mode, whose radio button sets the control's maximum (99 or 999)
+			this.displacementNumericUpDown.Value = (decimal)this.drawingScheme.Displacement;
 
 			// Populate the values of the direction panel accordingly
 			// If the value is set to "clockwise", select the "clockwise" radio button
