@@ -362,7 +362,7 @@ namespace PolyGo.Tests
 				Find<NumericUpDown>(form, "Depth: ").Value = 3;
 				CheckBox innerFill = All(Find<Button>(form, "Inner Fill: ").Parent.Parent).OfType<CheckBox>().Single();
 				innerFill.Checked = true;
-				Color inner = PickColor(() => Find<Button>(form, "Inner Fill: "));
+				Color inner = PickColor(() => Find<Button>(form, "Inner Fill: "), 30);
 				Assert.Equal(inner.ToArgb(), Drawing(form).GetPixel(Drawing(form).Width / 2, Drawing(form).Height * 2 / 3).ToArgb());
 
 				innerFill.Checked = false;
@@ -463,13 +463,14 @@ namespace PolyGo.Tests
 		}
 
 		/// <summary>
-		/// Picks a base colour in the colour dialog that a colour button opens, and returns the
-		/// colour that the button, found again after the panels are rebuilt, then shows.
+		/// Picks the base colour at the given place in the colour dialog that a colour button
+		/// opens, and returns the colour that the button, found again after the panels are
+		/// rebuilt, then shows.
 		/// </summary>
-		static Color PickColor(Func<Button> button)
+		static Color PickColor(Func<Button> button, int place = 20)
 		{
 			Color before = button().BackColor;
-			Answer(f => { Raise(All(f).Where(c => c.GetType().Name == "SmallColorControl").ElementAt(20), "OnClick", EventArgs.Empty); Click(f, "OK"); }, () => button().PerformClick());
+			Answer(f => { Raise(All(f).Where(c => c.GetType().Name == "SmallColorControl").ElementAt(place), "OnClick", EventArgs.Empty); Click(f, "OK"); }, () => button().PerformClick());
 			Assert.NotEqual(before.ToArgb(), button().BackColor.ToArgb());
 			return button().BackColor;
 		}
