@@ -45,6 +45,7 @@ namespace PolyGo
 		/// vertex numbers from 1 up, and 0 for none.
 		/// </summary>
 		public const int InactiveVertex = 0;
+
 		public const int HorizontalSpace = 12;
 		public const int VerticalSpace = 10;
 

@@ -110,13 +110,15 @@ namespace PolyGo
 		public static Polygon GenerateRegularPolygon(int numSides, SizeF maxSize)
 		{
 			Polygon polygon = new Polygon(numSides);
+			double angle;
 
 			// The angles grow clockwise on screen (y down), starting so that the last side lies
 			// flat at the bottom.
 			for (int v=0 ; v<numSides ; v++)
 			{
-				polygon.Vertices[v].X = (float)Math.Cos(((v + 0.5) * 360 / numSides + 90) * Math.PI / 180);
-				polygon.Vertices[v].Y = (float)Math.Sin(((v + 0.5) * 360 / numSides + 90) * Math.PI / 180);
+				angle = ((v + 0.5) * 360 / numSides + 90) * Math.PI / 180;
+				polygon.Vertices[v].X = (float)Math.Cos(angle);
+				polygon.Vertices[v].Y = (float)Math.Sin(angle);
 			}
 
 			return ScalePolygon(polygon, Math.Min(maxSize.Width / polygon.Width, maxSize.Height / polygon.Height));

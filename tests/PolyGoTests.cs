@@ -317,9 +317,9 @@ namespace PolyGo.Tests
 				Assert.True(Count(Drawing(form), c => c.ToArgb() == picked.ToArgb()) > thin);
 
 				scheme.SelectedIndex = 3;
-				Click(form, "Line", "+");
-				Click(form, "Line", "+");
-				Click(form, "Line", "-");
+				Click(Find<GroupBox>(form, "Line"), "+");
+				Click(Find<GroupBox>(form, "Line"), "+");
+				Click(Find<GroupBox>(form, "Line"), "-");
 				Assert.Equal(2, ColorButtons(form, "Line").Length);
 
 				scheme.SelectedIndex = 1;
@@ -346,9 +346,9 @@ namespace PolyGo.Tests
 				Assert.True(Count(Drawing(form), c => c.ToArgb() == picked.ToArgb()) > 1000);
 
 				scheme.SelectedIndex = 2;
-				Click(form, "Fill", "+");
+				Click(Find<GroupBox>(form, "Fill"), "+");
 				Assert.Equal(5, ColorButtons(form, "Fill").Length);
-				Click(form, "Fill", "-");
+				Click(Find<GroupBox>(form, "Fill"), "-");
 				Assert.Equal(4, ColorButtons(form, "Fill").Length);
 
 				scheme.SelectedIndex = 4;
@@ -362,11 +362,12 @@ namespace PolyGo.Tests
 				Find<NumericUpDown>(form, "Depth: ").Value = 3;
 				CheckBox innerFill = All(Find<Button>(form, "Inner Fill: ").Parent.Parent).OfType<CheckBox>().Single();
 				innerFill.Checked = true;
+				Func<int> centre = () => Drawing(form).GetPixel(Drawing(form).Width / 2, Drawing(form).Height * 2 / 3).ToArgb();
 				Color inner = PickColor(() => Find<Button>(form, "Inner Fill: "), 30);
-				Assert.Equal(inner.ToArgb(), Drawing(form).GetPixel(Drawing(form).Width / 2, Drawing(form).Height * 2 / 3).ToArgb());
+				Assert.Equal(inner.ToArgb(), centre());
 
 				innerFill.Checked = false;
-				Assert.Equal(background.ToArgb(), Drawing(form).GetPixel(Drawing(form).Width / 2, Drawing(form).Height * 2 / 3).ToArgb());
+				Assert.Equal(background.ToArgb(), centre());
 			}
 		}
 
@@ -510,11 +511,6 @@ namespace PolyGo.Tests
 		{
 			All(container).OfType<Button>().First(b => b.Text == text).PerformClick();
 			Application.DoEvents();
-		}
-
-		static void Click(Control form, string group, string text)
-		{
-			Find<Button>(form, group, b => b.Text == text).PerformClick();
 		}
 
 		static NumericUpDown[] UpDowns(Control form, string group)
