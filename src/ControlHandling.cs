@@ -83,9 +83,8 @@ namespace PolyGo
 		/// </summary>
 		public static int GetStringWidth(Control control, string str)
 		{
-			Graphics graphics = control.CreateGraphics();
-
-			return (int)graphics.MeasureString(str, control.Font).Width + SystemInformation.VerticalScrollBarWidth;
+			using (Graphics graphics = control.CreateGraphics())
+				return (int)graphics.MeasureString(str, control.Font).Width + SystemInformation.VerticalScrollBarWidth;
 		}
 
 		public static void HorizontalCenterControls(Control container)

@@ -80,7 +80,7 @@ namespace PolyGo
 				{
 					Color[] lineColors = new Color[value];
 
-					if (value < numSides)
+					if (value <= numSides)
 					{
 						for (int i=0 ; i<value ; i++)
 							lineColors[i] = lineColor[i];						
@@ -100,7 +100,7 @@ namespace PolyGo
 				{				
 					Color[] fillColors = new Color[value];
 
-					if (value < numSides)
+					if (value <= numSides)
 					{
 						for (int i=0 ; i<value ; i++)
 							fillColors[i] = fillColor[i];						

@@ -41,12 +41,13 @@ namespace PolyGo
 		{
 			SerializableStruct serializableStruct;
 
-			Stream stream = File.OpenRead(fileName);
-			BinaryFormatter formatter = new BinaryFormatter();
-			// The binder limits which types the file may create during deserialization.
-			formatter.Binder = new PolyFileBinder();
-			serializableStruct = (SerializableStruct)formatter.Deserialize(stream);
-			stream.Close();
+			using (Stream stream = File.OpenRead(fileName))
+			{
+				BinaryFormatter formatter = new BinaryFormatter();
+				// The binder limits which types the file may create during deserialization.
+				formatter.Binder = new PolyFileBinder();
+				serializableStruct = (SerializableStruct)formatter.Deserialize(stream);
+			}
 
             polygon = new Polygon(serializableStruct.polygon);
 			

@@ -672,6 +672,7 @@ namespace PolyGo
 				thisWidth = graphicsMeasure.MeasureString(item.ToString(), this.lineColorModeComboBox.Font).Width;
 				if (thisWidth > maxWidth) maxWidth = thisWidth;
 			}
+			graphicsMeasure.Dispose();
 			this.lineColorModeComboBox.Width = (int)maxWidth + SystemInformation.VerticalScrollBarWidth;
 			this.lineColorModeComboBox.Top = colorSchemeLabel.Bottom;
 			this.lineColorModeComboBox.Location = new Point(colorSchemeLabel.Left, colorSchemeLabel.Bottom);
@@ -780,6 +781,7 @@ namespace PolyGo
 				thisWidth = graphicsMeasure.MeasureString(item.ToString(), this.fillColorModeComboBox.Font).Width;
 				if (thisWidth > maxWidth) maxWidth = thisWidth;
 			}
+			graphicsMeasure.Dispose();
 			this.fillColorModeComboBox.Width = (int)maxWidth + SystemInformation.VerticalScrollBarWidth;
 			this.fillColorModeComboBox.Top = fillColorSchemeLabel.Bottom;
 			this.fillColorModeComboBox.Location = new Point(fillColorSchemeLabel.Left, fillColorSchemeLabel.Bottom);
@@ -1223,9 +1225,8 @@ namespace PolyGo
 			// The factor is taken against the bitmap, which already includes the 1.2 margin, so
 			// the new bitmap comes out about the size of the visible panel. Example: (700 − 17) /
 			// 480 ≈ 1.42 across and (400 − 17) / 360 ≈ 1.06 down; the smaller value, 1.06, is used
-			// so both directions fit. The vertical scrollbar width is subtracted in both
-			// directions.
-			float scaleY = (float)(this.displayPanel.Height - SystemInformation.VerticalScrollBarWidth) / this.bitmap.Size.Height;
+			// so both directions fit. The horizontal scrollbar height is subtracted down.
+			float scaleY = (float)(this.displayPanel.Height - SystemInformation.HorizontalScrollBarHeight) / this.bitmap.Size.Height;
 
 			// Find the smaller of the two (the closest amount to the edge of the visible window area)
 			float scaleFactor = Math.Min(scaleX, scaleY);
@@ -2174,6 +2175,7 @@ namespace PolyGo
 			int numInteriorVertices = 0;
 
 			// Sets the background color
+			brush.Dispose();
 			brush = new SolidBrush(this.drawingScheme.BackgroundColor);
 
 			// for the drawImage calls, need an array to determine how much of the total image to draw
@@ -2189,12 +2191,20 @@ namespace PolyGo
 			graphicsContext.FillPolygon(brush, rectangle);
 
 			// Sets the values for the brush and pen depending on the mode selected
-			if (this.drawingScheme.FillColorMode == DrawingScheme.ColorMode.OneColor) brush = new SolidBrush(this.drawingScheme.FillColor[0]);
+			if (this.drawingScheme.FillColorMode == DrawingScheme.ColorMode.OneColor)
+			{
+				brush.Dispose();
+				brush = new SolidBrush(this.drawingScheme.FillColor[0]);
+			}
 			else if (this.drawingScheme.FillColorMode == DrawingScheme.ColorMode.None) hasFill = false;
 
 			// In one-colour mode the pen is built once, outside the iteration loop, and reused for
 			// every line.
-			if (this.drawingScheme.LineColorMode == DrawingScheme.ColorMode.OneColor) pen = new Pen(this.drawingScheme.LineColor[0], this.drawingScheme.LineWidth);
+			if (this.drawingScheme.LineColorMode == DrawingScheme.ColorMode.OneColor)
+			{
+				pen.Dispose();
+				pen = new Pen(this.drawingScheme.LineColor[0], this.drawingScheme.LineWidth);
+			}
 			else if (this.drawingScheme.LineColorMode == DrawingScheme.ColorMode.None) hasLines = false;
 
 			// Initializes the number of Interior vertices
@@ -2214,6 +2224,7 @@ namespace PolyGo
 					// this mode the colour changes with each nested polygon. Example: with 3
 					// colours, depth 4 uses colour 1.
 					localColorIndex = numInteriorVertices % this.drawingScheme.FillColor.Length;
+					brush.Dispose();
 					brush = new SolidBrush(this.drawingScheme.FillColor[localColorIndex]);
 				}
 				if (this.drawingScheme.LineColorMode == DrawingScheme.ColorMode.OnePolygonOneColor)
@@ -2221,6 +2232,7 @@ namespace PolyGo
 					int localColorIndex;
 					// Line colours follow the same depth cycle as fill colours.
 					localColorIndex = numInteriorVertices % this.drawingScheme.LineColor.Length;
+					pen.Dispose();
 					pen = new Pen(this.drawingScheme.LineColor[localColorIndex], this.drawingScheme.LineWidth);
 				}
 
@@ -2297,6 +2309,7 @@ namespace PolyGo
 					for (int i = 0; i < this.drawingScheme.NumSides; i++)
 						localRectangle[i] = currentIteration.Polygon.Vertices[i];
 					graphicsContext.FillPolygon(localBrush, localRectangle);
+					localBrush.Dispose();
 				}
 
 				// For each vertex
@@ -2346,6 +2359,9 @@ namespace PolyGo
 				currentIteration = currentIteration.NextStep;
 			}
 			numInteriorVertices = 0;
+			brush.Dispose();
+			pen.Dispose();
+			graphicsContext.Dispose();
 		}
 
 		/// <summary>

@@ -192,7 +192,7 @@ namespace PolyGo.Tests
 
 				Control view = Picture(form).Parent;
 				Bitmap bitmap = Drawing(form);
-				double fill = Math.Max((double)bitmap.Width / (view.Width - SystemInformation.VerticalScrollBarWidth), (double)bitmap.Height / (view.Height - SystemInformation.VerticalScrollBarWidth));
+				double fill = Math.Max((double)bitmap.Width / (view.Width - SystemInformation.VerticalScrollBarWidth), (double)bitmap.Height / (view.Height - SystemInformation.HorizontalScrollBarHeight));
 				Assert.InRange(fill, 0.98, 1.01);
 			}
 		}

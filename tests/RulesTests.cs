@@ -155,6 +155,13 @@ namespace PolyGo.Tests
 
 			scheme.NumSides = 4;
 			Assert.Equal(new[] { Color.Purple, Color.Yellow, Color.Red, Color.FromArgb(0, 255, 0) }, scheme.FillColor);
+
+			// The same count keeps every colour.
+			scheme.LineColorMode = DrawingScheme.ColorMode.OneSideOneColor;
+			scheme.LineColor[0] = Color.Purple;
+			scheme.NumSides = 4;
+			Assert.Equal(new[] { Color.Purple, Color.Yellow, Color.Red, Color.FromArgb(0, 255, 0) }, scheme.FillColor);
+			Assert.Equal(new[] { Color.Purple, Color.FromArgb(0, 255, 0), Color.Blue, Color.Yellow }, scheme.LineColor);
 		}
 
 		[Fact]
