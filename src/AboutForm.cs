@@ -23,7 +23,7 @@ namespace PolyGo
 			this.Text = Constants.ProgramName;
 
 			Panel aboutPanel = new Panel();
-			aboutPanel.Location = new Point(12, 20);
+			aboutPanel.Location = new Point(Constants.HorizontalSpace, 20);
 
 			Label label1 = new Label();
 			label1.Font = new Font("Arial", 15.75f, FontStyle.Bold, GraphicsUnit.Point);
@@ -32,20 +32,20 @@ namespace PolyGo
 			label1.Text = Constants.ProgramName;
 
 			Label label2 = new Label();
-			label2.Left = label1.Left + 12;
-			label2.Top = label1.Bottom + 10;
+			label2.Left = label1.Left + Constants.HorizontalSpace;
+			label2.Top = label1.Bottom + Constants.VerticalSpace;
 			label2.AutoSize = true;
 			label2.Text = "Version 1.0";
 
 			Label label3 = new Label();
 			label3.Left = label2.Left;
-			label3.Top = label2.Bottom + 10;
+			label3.Top = label2.Bottom + Constants.VerticalSpace;
 			label3.Size = new Size(160, 23);
 			label3.Text = "Copyright © 2005 Jane Doe";
 
 			Label label4 = new Label();
 			label4.Left = label3.Left;
-			label4.Top = label3.Bottom + 10;
+			label4.Top = label3.Bottom + Constants.VerticalSpace;
 			label4.Size = new Size(236, 33);
 			label4.Text = "For questions, comments and suggestions, please email:";
 

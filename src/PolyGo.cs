@@ -224,7 +224,7 @@ namespace PolyGo
 		/// <summary>
 		/// Specifies which vertex/point is being dragged with the cursor
 		/// </summary>
-		int draggingVertex = 0;
+		int draggingVertex = Constants.InactiveVertex;
 
 		/// <summary>
 		/// Specifies whether the polygon is currently being modified
@@ -315,42 +315,42 @@ namespace PolyGo
 
 			// the newButton creates a new pattern
 			Button newButton = new Button();
-			newButton.Bounds = new Rectangle(12, 18, 75, 25);
+			newButton.Bounds = new Rectangle(Constants.HorizontalSpace, Constants.ButtonVerticalSpace, Constants.ButtonWidth, Constants.ButtonHeight);
 			newButton.Text = "New";
 			newButton.BackColor = Constants.ButtonColor;
 			newButton.Click += new EventHandler(this.NewButtonClickEventHandler);
 
 			// the openButton opens previous PolyGo (*.poly) files from disk
 			Button openButton = new Button();
-			openButton.Bounds = new Rectangle(12, newButton.Bottom + 18, 75, 25);
+			openButton.Bounds = new Rectangle(Constants.HorizontalSpace, newButton.Bottom + Constants.ButtonVerticalSpace, Constants.ButtonWidth, Constants.ButtonHeight);
 			openButton.Text = "Open";
 			openButton.BackColor = Constants.ButtonColor;
 			openButton.Click += new EventHandler(this.OpenButtonClickEventHandler);
 
 			// the saveButton saves the current pattern in either a JPEG, BMP or PolyGo proprietary data format
 			this.saveButton = new Button();
-			this.saveButton.Bounds = new Rectangle(12, openButton.Bottom + 18, 75, 25);
+			this.saveButton.Bounds = new Rectangle(Constants.HorizontalSpace, openButton.Bottom + Constants.ButtonVerticalSpace, Constants.ButtonWidth, Constants.ButtonHeight);
 			this.saveButton.Text = "Save";
 			this.saveButton.BackColor = Constants.ButtonColor;
 			this.saveButton.Click += new EventHandler(this.SaveButtonClickEventHandler);
 
 			// the copyButton copys the current pattern to the clipboard as an image
 			this.copyButton = new Button();
-			this.copyButton.Bounds = new Rectangle(12, this.saveButton.Bottom + 18, 75, 25);
+			this.copyButton.Bounds = new Rectangle(Constants.HorizontalSpace, this.saveButton.Bottom + Constants.ButtonVerticalSpace, Constants.ButtonWidth, Constants.ButtonHeight);
 			this.copyButton.Text = "Copy";
 			this.copyButton.BackColor = Constants.ButtonColor;
 			this.copyButton.Click += new EventHandler(this.CopyButtonClickEventHandler);
 
 			// the helpButton opens the help file in pdf format
 			Button helpButton = new Button();
-			helpButton.Bounds = new Rectangle(12, this.copyButton.Bottom + 18, 75, 25);
+			helpButton.Bounds = new Rectangle(Constants.HorizontalSpace, this.copyButton.Bottom + Constants.ButtonVerticalSpace, Constants.ButtonWidth, Constants.ButtonHeight);
 			helpButton.Text = "Help";
 			helpButton.BackColor = Constants.ButtonColor;
 			helpButton.Click += new EventHandler(this.HelpButtonClickEventHandler);
 
 			// the aboutButton outputs the about information
 			Button aboutButton = new Button();
-			aboutButton.Bounds = new Rectangle(12, helpButton.Bottom + 18, 75, 25);
+			aboutButton.Bounds = new Rectangle(Constants.HorizontalSpace, helpButton.Bottom + Constants.ButtonVerticalSpace, Constants.ButtonWidth, Constants.ButtonHeight);
 			aboutButton.Text = "About";
 			aboutButton.BackColor = Constants.ButtonColor;
 			aboutButton.Click += new EventHandler(this.AboutButtonClickEventHandler);
@@ -412,9 +412,9 @@ namespace PolyGo
 			scaleAmountLabel.BackColor = this.scaleTextBox.BackColor; 
 
 			Button scaleButton = new Button();
-			scaleButton.Size = new Size(30, 25);
+			scaleButton.Size = new Size(Constants.ScaleButtonWidth, Constants.ScaleButtonHeight);
 			scaleButton.Text = "Go";
-			scaleButton.Location = new Point(this.scaleTextBox.Right + 12, scaleLabel.Top);
+			scaleButton.Location = new Point(this.scaleTextBox.Right + Constants.HorizontalSpace, scaleLabel.Top);
 			scaleButton.BackColor = Constants.ButtonColor;
 			scaleButton.Click += new EventHandler(this.ScaleButtonClickEventHandler);
 
@@ -427,8 +427,8 @@ namespace PolyGo
 			ControlHandling.VerticalCenterControls(scalePanel);
 
 			Button maximizeButton = new Button();
-			maximizeButton.Top = scalePanel.Bottom + 10;
-			maximizeButton.Size = new Size(100, 25);
+			maximizeButton.Top = scalePanel.Bottom + Constants.VerticalSpace;
+			maximizeButton.Size = new Size(Constants.MaximizeButtonWidth, Constants.MaximizeButtonHeight);
 			maximizeButton.Text = "Maximize";
 			maximizeButton.BackColor = Constants.ButtonColor;
 			maximizeButton.Click += new EventHandler(MaximizeButtonClickEventHandler);
@@ -454,9 +454,9 @@ namespace PolyGo
 			degreesLabel.Location = new Point(this.rotateTextBox.Right, rotateLabel.Top);
 
 			Button rotateButton = new Button();
-			rotateButton.Size = new Size(30, 25);
+			rotateButton.Size = new Size(Constants.RotateButtonWidth, Constants.RotateButtonHeight);
 			rotateButton.Text = "Go";
-			rotateButton.Location = new Point(degreesLabel.Right + 12, rotateLabel.Top);
+			rotateButton.Location = new Point(degreesLabel.Right + Constants.HorizontalSpace, rotateLabel.Top);
 			rotateButton.BackColor = Constants.ButtonColor;
 			rotateButton.Click += new EventHandler(RotateButtonClickEventHandler);
 
@@ -473,7 +473,7 @@ namespace PolyGo
 			geometryGroupBox.Controls.Add(maximizeButton);
 			geometryGroupBox.Controls.Add(rotatePanel);
 			geometryGroupBox.Width = ControlHandling.FindWidestControl(geometryGroupBox) + 24;
-			geometryGroupBox.Height = ControlHandling.FindBottomControl(geometryGroupBox) + 10;
+			geometryGroupBox.Height = ControlHandling.FindBottomControl(geometryGroupBox) + Constants.VerticalSpace;
 			geometryGroupBox.BackColor = Constants.GeometryGroupBoxColor;
 			ControlHandling.HorizontalCenterControls(geometryGroupBox);
 			controlPanel.Controls.Add(geometryGroupBox);
@@ -492,13 +492,13 @@ namespace PolyGo
 			this.sidesPanel.AutoScroll = true;
 			this.sidesPanel.Width = sidesGroupBox.Width - 24;
 			this.sidesPanel.Height = sidesGroupBox.Height - 30;
-			this.sidesPanel.Left = 12;
+			this.sidesPanel.Left = Constants.HorizontalSpace;
 			this.sidesPanel.Top = 20;
 
 			sidesGroupBox.Controls.Add(this.sidesPanel);
 
 			GroupBox anglesGroupBox = new GroupBox();
-			anglesGroupBox.Top = sidesGroupBox.Bottom + 10;
+			anglesGroupBox.Top = sidesGroupBox.Bottom + Constants.VerticalSpace;
 			anglesGroupBox.Width = 126 + SystemInformation.VerticalScrollBarWidth;
 			anglesGroupBox.Height = 110;
 			anglesGroupBox.Text = "Angles (Degrees)";
@@ -508,7 +508,7 @@ namespace PolyGo
 			this.anglesPanel.AutoScroll = true;
 			this.anglesPanel.Width = anglesGroupBox.Width - 24;
 			this.anglesPanel.Height = anglesGroupBox.Height - 30;
-			this.anglesPanel.Left = 12;
+			this.anglesPanel.Left = Constants.HorizontalSpace;
 			this.anglesPanel.Top = 20;
 
 			anglesGroupBox.Controls.Add(anglesPanel);
@@ -517,7 +517,7 @@ namespace PolyGo
 			lengthAngleGroupBox.Controls.Add(anglesGroupBox);
 
 			lengthAngleGroupBox.Width = ControlHandling.FindWidestControl(lengthAngleGroupBox) + 24;
-			lengthAngleGroupBox.Height = ControlHandling.FindBottomControl(lengthAngleGroupBox) + 10;
+			lengthAngleGroupBox.Height = ControlHandling.FindBottomControl(lengthAngleGroupBox) + Constants.VerticalSpace;
 			ControlHandling.HorizontalCenterControls(lengthAngleGroupBox);
 			lengthAngleGroupBox.BackColor = Constants.GeometryGroupBoxColor;
 			controlPanel.Controls.Add(lengthAngleGroupBox);
@@ -531,7 +531,7 @@ namespace PolyGo
 			displacementGroupBox.Text = "Displacement";
 
 			this.relativeDisplacementRadioButton = new RadioButton();
-			this.relativeDisplacementRadioButton.Location = new Point(12, 20);
+			this.relativeDisplacementRadioButton.Location = new Point(Constants.HorizontalSpace, 20);
 			this.relativeDisplacementRadioButton.Text = "Relative";
 			this.relativeDisplacementRadioButton.Checked = true;
 
@@ -543,7 +543,7 @@ namespace PolyGo
 			this.fixedDisplacementRadioButton.CheckedChanged += new EventHandler(this.DisplacementRadioButtonsCheckedChangedEventHandler);
 
 			Panel displacementPanel = new Panel();
-			displacementPanel.Top = this.fixedDisplacementRadioButton.Bottom + 10;			
+			displacementPanel.Top = this.fixedDisplacementRadioButton.Bottom + Constants.VerticalSpace;			
 
 			this.displacementNumericUpDown = new NumericUpDown();
 			this.displacementNumericUpDown.Location = new Point(0, 0);
@@ -568,7 +568,7 @@ namespace PolyGo
 			displacementGroupBox.Controls.Add(displacementPanel);
 
 			displacementGroupBox.Width = ControlHandling.FindWidestControl(displacementGroupBox) + 24;
-			displacementGroupBox.Height = ControlHandling.FindBottomControl(displacementGroupBox) + 10;
+			displacementGroupBox.Height = ControlHandling.FindBottomControl(displacementGroupBox) + Constants.VerticalSpace;
 			ControlHandling.HorizontalCenterControls(displacementGroupBox);
 
 			// the directionPanel contains the controls which alter the direction of the iterations
@@ -576,7 +576,7 @@ namespace PolyGo
 			directionSubGroupBox.Text = "Direction";
 
 			this.clockwiseRadioButton = new RadioButton();
-			this.clockwiseRadioButton.Location = new Point(12, 20);
+			this.clockwiseRadioButton.Location = new Point(Constants.HorizontalSpace, 20);
 			this.clockwiseRadioButton.Text = "Clockwise";
 			this.clockwiseRadioButton.Checked = true;
 
@@ -587,7 +587,7 @@ namespace PolyGo
 			this.clockwiseRadioButton.CheckedChanged += new EventHandler(this.DirectionRadioButtonsCheckedChangedEventHandler);
 			this.counterClockwiseRadioButton.CheckedChanged += new EventHandler(this.DirectionRadioButtonsCheckedChangedEventHandler);
 
-			directionSubGroupBox.Location = new Point(12, displacementGroupBox.Bottom + 10);
+			directionSubGroupBox.Location = new Point(Constants.HorizontalSpace, displacementGroupBox.Bottom + Constants.VerticalSpace);
 			directionSubGroupBox.Controls.Add(this.clockwiseRadioButton);
 			directionSubGroupBox.Controls.Add(this.counterClockwiseRadioButton);
 			directionSubGroupBox.Width = ControlHandling.FindWidestControl(directionSubGroupBox) + 24;
@@ -596,7 +596,7 @@ namespace PolyGo
 			// controlPanel that contains the controls for the output depth and two radio buttons, one to specify
 			// whether the pattern depth is infinite, or specific
 			Panel depthPanel = new Panel();
-			depthPanel.Top = directionSubGroupBox.Bottom + 10;
+			depthPanel.Top = directionSubGroupBox.Bottom + Constants.VerticalSpace;
 
 			this.depthLabelPanel = new Panel();
 			this.depthLabelPanel.Top = 0;
@@ -644,7 +644,7 @@ namespace PolyGo
 			directionGroupBox.Controls.Add(directionSubGroupBox);
 			directionGroupBox.Controls.Add(depthPanel);
 			directionGroupBox.Width = ControlHandling.FindWidestControl(directionGroupBox) + 24;
-			directionGroupBox.Height = ControlHandling.FindBottomControl(directionGroupBox) + 10;
+			directionGroupBox.Height = ControlHandling.FindBottomControl(directionGroupBox) + Constants.VerticalSpace;
 			ControlHandling.HorizontalCenterControls(directionGroupBox);
 			directionGroupBox.BackColor = Constants.GeometryGroupBoxColor;
 			controlPanel.Controls.Add(directionGroupBox);
@@ -687,14 +687,14 @@ namespace PolyGo
 			// initialize the Panel which will contain the buttons which control the color of the lines in the pattern
 			this.lineColorsPanel = new Panel();
 			this.lineColorsPanel.AutoScroll = true;
-			this.lineColorsPanel.Top = lineColorModePanel.Bottom + 10;
+			this.lineColorsPanel.Top = lineColorModePanel.Bottom + Constants.VerticalSpace;
 			this.lineColorsPanel.Width = 108 + SystemInformation.VerticalScrollBarWidth;
 			this.lineColorsPanel.Height = 100;
 			this.lineColorsPanel.BorderStyle = BorderStyle.Fixed3D;
 
 			// contains the buttons which add and remove line colors
 			Panel lineColorsButtonPanel = new Panel();
-			lineColorsButtonPanel.Top = this.lineColorsPanel.Bottom + 10;
+			lineColorsButtonPanel.Top = this.lineColorsPanel.Bottom + Constants.VerticalSpace;
 
 			this.addLineColorButton = new Button();
 			this.removeLineColorButton = new Button();
@@ -704,7 +704,7 @@ namespace PolyGo
 			this.removeLineColorButton.BackColor = Constants.ButtonColor;
 			this.addLineColorButton.Font = new Font(addLineColorButton.Font.FontFamily, 16, FontStyle.Bold);
 			this.removeLineColorButton.Font = this.addLineColorButton.Font;
-			this.addLineColorButton.Size = new Size(75, 20);
+			this.addLineColorButton.Size = new Size(Constants.ColorAddRemoveWidth, Constants.ColorAddRemoveHeight);
 			this.removeLineColorButton.Size = this.addLineColorButton.Size;
 			this.addLineColorButton.Location = new Point(0, 0);
 			this.removeLineColorButton.Location = new Point(this.addLineColorButton.Right, this.addLineColorButton.Top);
@@ -713,7 +713,7 @@ namespace PolyGo
 			this.addLineColorButton.Click += new EventHandler(this.AddColorButtonClickEventHandler);
 			this.removeLineColorButton.Click += new EventHandler(this.RemoveColorButtonClickEventHandler);
 
-			lineColorsButtonPanel.Size = new Size(this.removeLineColorButton.Right, 20);
+			lineColorsButtonPanel.Size = new Size(this.removeLineColorButton.Right, Constants.ColorAddRemoveHeight);
 			lineColorsButtonPanel.Controls.Add(this.addLineColorButton);
 			lineColorsButtonPanel.Controls.Add(this.removeLineColorButton);
 
@@ -743,7 +743,7 @@ namespace PolyGo
 			this.lineWidthPanel.Controls.Add(lineWidthLabel);
 			this.lineWidthPanel.Controls.Add(this.lineWidthNumericUpDown);
 			this.lineWidthPanel.Controls.Add(lineWidthUnitsLabel);
-			this.lineWidthPanel.Height = this.lineWidthNumericUpDown.Height + 10;
+			this.lineWidthPanel.Height = this.lineWidthNumericUpDown.Height + Constants.VerticalSpace;
 			this.lineWidthPanel.Width = lineWidthUnitsLabel.Right;
 			ControlHandling.VerticalCenterControls(this.lineWidthPanel);
 
@@ -753,7 +753,7 @@ namespace PolyGo
 			this.lineGroupBox.Controls.Add(this.lineWidthPanel);
 			this.lineGroupBox.Width = ControlHandling.FindWidestControl(this.lineGroupBox) + 24;
 			ControlHandling.HorizontalCenterControls(this.lineGroupBox);
-			this.lineGroupBox.Height = ControlHandling.FindBottomControl(this.lineGroupBox) + 10;
+			this.lineGroupBox.Height = ControlHandling.FindBottomControl(this.lineGroupBox) + Constants.VerticalSpace;
 
 			this.lineGroupBox.BackColor = Constants.LineGroupBoxColor;
 			controlPanel.Controls.Add(this.lineGroupBox);
@@ -801,7 +801,7 @@ namespace PolyGo
 
 			// contains the buttons which add and remove fill colors
 			Panel fillColorsButtonPanel = new Panel();
-			fillColorsButtonPanel.Top = this.fillColorsPanel.Bottom + 10;
+			fillColorsButtonPanel.Top = this.fillColorsPanel.Bottom + Constants.VerticalSpace;
 
 			this.addFillColorButton = new Button();
 			this.removeFillColorButton = new Button();
@@ -811,7 +811,7 @@ namespace PolyGo
 			this.removeFillColorButton.BackColor = Constants.ButtonColor;
 			this.addFillColorButton.Font = new Font(addFillColorButton.Font.FontFamily, 16, FontStyle.Bold);
 			this.removeFillColorButton.Font = this.addFillColorButton.Font;
-			this.addFillColorButton.Size = new Size(75, 20);
+			this.addFillColorButton.Size = new Size(Constants.ColorAddRemoveWidth, Constants.ColorAddRemoveHeight);
 			this.removeFillColorButton.Size = this.addFillColorButton.Size;
 			this.addFillColorButton.Location = new Point(0, 0);
 			this.removeFillColorButton.Location = new Point(this.addFillColorButton.Right, this.addFillColorButton.Top);
@@ -820,7 +820,7 @@ namespace PolyGo
 			this.addFillColorButton.Click += new EventHandler(this.AddColorButtonClickEventHandler);
 			this.removeFillColorButton.Click += new EventHandler(this.RemoveColorButtonClickEventHandler);
 
-			fillColorsButtonPanel.Size = new Size(this.removeFillColorButton.Right, 20);
+			fillColorsButtonPanel.Size = new Size(this.removeFillColorButton.Right, Constants.ColorAddRemoveHeight);
 			fillColorsButtonPanel.Controls.Add(this.addFillColorButton);
 			fillColorsButtonPanel.Controls.Add(this.removeFillColorButton);
 
@@ -834,7 +834,7 @@ namespace PolyGo
 			backgroundColorLabel.Location = new Point(0, 0);
 
 			this.backgroundColorButton = new Button();
-			this.backgroundColorButton.Bounds = new Rectangle(backgroundColorLabel.Right, 0, 20, 20);
+			this.backgroundColorButton.Bounds = new Rectangle(backgroundColorLabel.Right, 0, Constants.ColorButtonWidth, Constants.ColorButtonHeight);
 			this.backgroundColorButton.Cursor = Cursors.Hand;
 			this.backgroundColorButton.Click += new EventHandler(this.BackgroundColorButtonClickEventHandler);
 
@@ -844,7 +844,7 @@ namespace PolyGo
 			backgroundColorPanel.Height = ControlHandling.FindBottomControl(backgroundColorPanel);
 
 			Panel innerFillPanel = new Panel();
-			innerFillPanel.Top = backgroundColorPanel.Bottom + 10;
+			innerFillPanel.Top = backgroundColorPanel.Bottom + Constants.VerticalSpace;
 
 			// the inner fill controls, which color the middle area from which the "child" polygons are constructed
 			this.innerFillCheckBox = new CheckBox();
@@ -861,7 +861,7 @@ namespace PolyGo
 			innerFillColorLabel.Location = new Point(0, 0);
 
 			this.innerFillColorButton = new Button();
-			this.innerFillColorButton.Bounds = new Rectangle(innerFillColorLabel.Right, 0, 20, 20);
+			this.innerFillColorButton.Bounds = new Rectangle(innerFillColorLabel.Right, 0, Constants.ColorButtonWidth, Constants.ColorButtonHeight);
 			this.innerFillColorButton.Cursor = Cursors.Hand;
 			this.innerFillColorButton.Click += new EventHandler(this.InnerFillColorButtonClickEventHandler);
 
@@ -885,7 +885,7 @@ namespace PolyGo
 
 			this.fillGroupBox.Width = ControlHandling.FindWidestControl(this.fillGroupBox) + 24;
 			ControlHandling.HorizontalCenterControls(this.fillGroupBox);
-			this.fillGroupBox.Height = ControlHandling.FindBottomControl(this.fillGroupBox) + 10;
+			this.fillGroupBox.Height = ControlHandling.FindBottomControl(this.fillGroupBox) + Constants.VerticalSpace;
 
 			controlPanel.Controls.Add(this.fillGroupBox);
 			this.fillGroupBox.BackColor = Constants.FillGroupBoxColor;
@@ -958,7 +958,7 @@ namespace PolyGo
 			// While a vertex is being dragged the cursor is left alone, so the drag cursor set on
 			// mouse down stays in place. CursorOnVertex returns a value greater than 0 only when
 			// the point is on a vertex.
-			if (this.draggingVertex == 0)
+			if (this.draggingVertex == Constants.InactiveVertex)
 				if (Geometry.CursorOnVertex(this.pattern.Polygon, new PointF(e.X, e.Y)) > 0)
 					this.displayPictureBox.Cursor = Constants.OnVertexCursor;
 				else
@@ -1183,7 +1183,7 @@ namespace PolyGo
 			float scaleFactor = ControlHandling.ConvertStringToFloat(this.scaleTextBox.Text);
 
 			// If it's in the specified bounds
-			if (scaleFactor >= 0.1f && scaleFactor <= 10f)
+			if (scaleFactor >= Constants.MinimumScaling && scaleFactor <= Constants.MaximumScaling)
 			{
 				// Scale the generating polygon (currently selected) by the specified amount
 				Polygon scaledPolygon = Geometry.ScalePolygon(this.pattern.Polygon, scaleFactor);
@@ -1959,16 +1959,16 @@ namespace PolyGo
 		private void AddColorButton(Panel panel, int index, Color color)
 		{
 			// The horizontal counter for the placement of the new button
-			int horPlace = ((index % 3) * 32) + 12;
+			int horPlace = ((index % Constants.ColorsPerRow) * 32) + Constants.HorizontalSpace;
 
 			// The vertical counter for the placement of the new button
-			int vertPlace = ((index / 3) * 30) + 10;
+			int vertPlace = ((index / Constants.ColorsPerRow) * 30) + Constants.VerticalSpace;
 
 			// Creates the new button
 			Button colorButton = new Button();
 			// The buttons form a three-column grid, 32 pixels apart across and 30 pixels down.
 			// Example: index 4 is column 1, row 1, at (44, 40).
-			colorButton.Bounds = new Rectangle(horPlace, vertPlace, 20, 20);
+			colorButton.Bounds = new Rectangle(horPlace, vertPlace, Constants.ColorButtonWidth, Constants.ColorButtonHeight);
 			colorButton.Name = index.ToString();
 			colorButton.BackColor = color;
 			colorButton.Cursor = Cursors.Hand;
@@ -1994,12 +1994,12 @@ namespace PolyGo
 			// apart. Example: side index 3 sits at (57, 45).
 			for (int i = 0; i < this.drawingScheme.NumSides; i++)
 			{
-				horCoord = (i % 2) * 57;
-				vertCoord = (i / 2) * 45;
+				horCoord = (i % Constants.SideControlsPerRow) * 57;
+				vertCoord = (i / Constants.SideControlsPerRow) * 45;
 
 				// A panel to hold the NumericUpDown and associated labels 
 				Panel sidePanel = new Panel();
-				sidePanel.Bounds = new Rectangle(horCoord, vertCoord, 45, 35);
+				sidePanel.Bounds = new Rectangle(horCoord, vertCoord, Constants.SideControlPanelWidth, Constants.SideControlPanelHeight);
 
 				// A label to display the number of the side being indicated
 				Label sideNumberLabel = new Label();
@@ -2043,12 +2043,12 @@ namespace PolyGo
 
 			for (int i = 0; i < this.drawingScheme.NumSides; i++)
 			{
-				horCoord = (i % 2) * 57;
-				vertCoord = (i / 2) * 45;
+				horCoord = (i % Constants.AngleControlsPerRow) * 57;
+				vertCoord = (i / Constants.AngleControlsPerRow) * 45;
 
 				// A panel to hold the NumericUpDown and associated labels 
 				Panel anglePanel = new Panel();
-				anglePanel.Bounds = new Rectangle(horCoord, vertCoord, 45, 35);
+				anglePanel.Bounds = new Rectangle(horCoord, vertCoord, Constants.AngleControlPanelWidth, Constants.AngleControlPanelHeight);
 
 				// A label to display the number of the side being indicated
 				Label angleNumberLabel = new Label();
@@ -2058,10 +2058,10 @@ namespace PolyGo
 				// The new numericupdown side which adjusts the length of a side
 				NumericUpDown angle = new NumericUpDown();
 				angle.Name = i.ToString();
-				angle.Minimum = 1;
+				angle.Minimum = Constants.MinimumAngle;
 				// Angles are limited to 1 to 179 degrees. Setting Value to a polygon angle outside
 				// this range throws.
-				angle.Maximum = 179;
+				angle.Maximum = Constants.MaximumAngle;
 				angle.DecimalPlaces = 0;
 				angle.Value = (decimal)Geometry.GetAngle(this.pattern.Polygon, i);
 				angle.Top = angleNumberLabel.Bottom;
