@@ -22,7 +22,7 @@ namespace PolyGo
 				
 		public static Pattern GeneratePattern(Polygon polygon, DrawingScheme drawingScheme)
 		{
-			return GeneratePattern(polygon, new PointF((float)Constants.BlankBorderPercent * polygon.Width / 100, (float)Constants.BlankBorderPercent * polygon.Height / 100), drawingScheme);
+			return GeneratePattern(polygon, new PointF(Constants.BlankBorderPercent * polygon.Width / 100, Constants.BlankBorderPercent * polygon.Height / 100), drawingScheme);
 		}
 		
 		public static Pattern GeneratePattern(Polygon polygon, PointF startingPoint, DrawingScheme drawingScheme)
@@ -66,9 +66,9 @@ namespace PolyGo
 						angle = GetAngle(currentStep.Polygon.Vertices[v], currentStep.Polygon.Vertices[nextV]);
 						
 						if (drawingScheme.DisplacementMode == DrawingScheme.DisplacementType.Relative)
-							polygonDisplacement = (float)drawingScheme.Displacement / 100 * side;
+							polygonDisplacement = drawingScheme.Displacement / 100 * side;
 						else
-							polygonDisplacement = (float)drawingScheme.Displacement;
+							polygonDisplacement = drawingScheme.Displacement;
 
 						if (drawingScheme.Direction == DrawingScheme.DirectionType.Clockwise)
 						{							
@@ -184,7 +184,7 @@ namespace PolyGo
 			int numSides = polygon.Length;
 			int nextVertex = (side + 1) % numSides;
 			float sideLengthDelta = newLength - GetSideLength(polygon, side);
-			float curAngle = GetAngle(polygon.Vertices[side], polygon.Vertices[nextVertex]) * (float)Math.PI / (float)180;
+			float curAngle = GetAngle(polygon.Vertices[side], polygon.Vertices[nextVertex]) * (float)Math.PI / 180;
 
 			changedPolygon.Vertices[nextVertex].X += (float)(sideLengthDelta * Math.Cos(curAngle));
 			changedPolygon.Vertices[nextVertex].Y += (float)(sideLengthDelta * Math.Sin(curAngle));
@@ -235,7 +235,7 @@ namespace PolyGo
 		
 		public static float Distance(PointF v1, PointF v2)
 		{
-			return (float)Math.Sqrt(Math.Pow((double)(v1.X - v2.X), 2) + Math.Pow((double)(v1.Y - v2.Y), 2));
+			return (float)Math.Sqrt(Math.Pow(v1.X - v2.X, 2) + Math.Pow(v1.Y - v2.Y, 2));
 		}
 
 		public static float GetAngle(Polygon polygon, int vertex)

@@ -669,7 +669,7 @@ namespace PolyGo
 			float maxWidth = 0; float thisWidth;
 			foreach (string item in lineColorModeComboBox.Items)
 			{
-				thisWidth = graphicsMeasure.MeasureString(item.ToString(), this.lineColorModeComboBox.Font).Width;
+				thisWidth = graphicsMeasure.MeasureString(item, this.lineColorModeComboBox.Font).Width;
 				if (thisWidth > maxWidth) maxWidth = thisWidth;
 			}
 			graphicsMeasure.Dispose();
@@ -778,7 +778,7 @@ namespace PolyGo
 			maxWidth = 0;
 			foreach (string item in fillColorModeComboBox.Items)
 			{
-				thisWidth = graphicsMeasure.MeasureString(item.ToString(), this.fillColorModeComboBox.Font).Width;
+				thisWidth = graphicsMeasure.MeasureString(item, this.fillColorModeComboBox.Font).Width;
 				if (thisWidth > maxWidth) maxWidth = thisWidth;
 			}
 			graphicsMeasure.Dispose();
@@ -1595,7 +1595,7 @@ namespace PolyGo
 		protected void AddColorButtonClickEventHandler(object sender, EventArgs e)
 		{
 			// If the button is the line panel button
-			if ((Button)sender == this.addLineColorButton)
+			if (sender == this.addLineColorButton)
 			{
 				// Add a spot to the position for the new color
 				Color[] originalColors = this.drawingScheme.LineColor;
@@ -1613,13 +1613,13 @@ namespace PolyGo
 				int lastNewColor = this.drawingScheme.LineColor.Length - 1;
 				// The new colour cycles through the defaults by position. Example: with 4
 				// defaults, a sixth colour (index 5) gets default 1.
-				this.drawingScheme.LineColor[lastNewColor] = (Color)DrawingScheme.DefaultLineColors[lastNewColor % DrawingScheme.DefaultLineColors.Length];
+				this.drawingScheme.LineColor[lastNewColor] = DrawingScheme.DefaultLineColors[lastNewColor % DrawingScheme.DefaultLineColors.Length];
 
 				// Then, re-populate the line panel accordingly
 				this.PopulateLinePanel();
 			}
 			// Else, if it's the fill panel button
-			else if ((Button)sender == this.addFillColorButton)
+			else if (sender == this.addFillColorButton)
 			{
 				// Add a spot to the position for the new color
 				Color[] originalColors = this.drawingScheme.FillColor;
@@ -1633,7 +1633,7 @@ namespace PolyGo
 
 				// And providing the next color in the sequence as the default
 				int lastNewColor = this.drawingScheme.FillColor.Length - 1;
-				this.drawingScheme.FillColor[lastNewColor] = (Color)DrawingScheme.DefaultFillColors[lastNewColor % DrawingScheme.DefaultFillColors.Length];
+				this.drawingScheme.FillColor[lastNewColor] = DrawingScheme.DefaultFillColors[lastNewColor % DrawingScheme.DefaultFillColors.Length];
 
 				// Then, re-populate the fill panel accordingly
 				this.PopulateFillPanel();
@@ -1651,7 +1651,7 @@ namespace PolyGo
 		protected void RemoveColorButtonClickEventHandler(object sender, EventArgs e)
 		{
 			// If the button is the line panel button
-			if ((Button)sender == this.removeLineColorButton)
+			if (sender == this.removeLineColorButton)
 			{
 				// Remove the last color in the panel
 				Color[] originalColors = this.drawingScheme.LineColor;
@@ -1669,7 +1669,7 @@ namespace PolyGo
 				this.PopulateLinePanel();
 			}
 			// Else, if it's the fill panel button
-			else if ((Button)sender == this.removeFillColorButton)
+			else if (sender == this.removeFillColorButton)
 			{
 				// Remove the last color in the panel
 				Color[] originalColors = this.drawingScheme.FillColor;
@@ -1815,7 +1815,7 @@ namespace PolyGo
 		private void PopulateGeometryPanel(bool fullUpdate)
 		{
 			// Sets the number of sides control from the drawingScheme
-			this.numSidesNumericUpDown.Value = (decimal)this.drawingScheme.NumSides;
+			this.numSidesNumericUpDown.Value = this.drawingScheme.NumSides;
 
 			// Populates these panels if this is a full update
 			if (fullUpdate)
@@ -1855,7 +1855,7 @@ namespace PolyGo
 			{
 				// The numeric value is written before the box is unchecked, so the handler sees a
 				// depth equal to MaxDepth and does not regenerate.
-				this.depthNumericUpDown.Value = (decimal)this.drawingScheme.MaxDepth;
+				this.depthNumericUpDown.Value = this.drawingScheme.MaxDepth;
 				this.depthInfiniteCheckBox.Checked = false;
 				this.depthLabelPanel.Enabled = true;
 			}
@@ -1875,7 +1875,7 @@ namespace PolyGo
 			// Disables the line width control if no color is selected
 			this.lineWidthPanel.Enabled = !(this.drawingScheme.LineColorMode == DrawingScheme.ColorMode.None);
 			// And set the value of the line width control accordingly
-			this.lineWidthNumericUpDown.Value = (decimal)this.drawingScheme.LineWidth;
+			this.lineWidthNumericUpDown.Value = this.drawingScheme.LineWidth;
 		}
 
 		/// <summary>
