@@ -25,44 +25,44 @@ namespace PolyGo
 			Panel aboutPanel = new Panel();
 			aboutPanel.Location = new Point(Constants.HorizontalSpace, 20);
 
-			Label label1 = new Label();
-			label1.Font = new Font("Arial", 15.75f, FontStyle.Bold, GraphicsUnit.Point);
-			label1.Location = new Point(0, 0);
-			label1.AutoSize = true;
-			label1.Text = Constants.ProgramName;
+			Label nameLabel = new Label();
+			nameLabel.Font = new Font("Arial", 15.75f, FontStyle.Bold, GraphicsUnit.Point);
+			nameLabel.Location = new Point(0, 0);
+			nameLabel.AutoSize = true;
+			nameLabel.Text = Constants.ProgramName;
 
-			Label label2 = new Label();
-			label2.Left = label1.Left + Constants.HorizontalSpace;
-			label2.Top = label1.Bottom + Constants.VerticalSpace;
-			label2.AutoSize = true;
-			label2.Text = "Version 1.0";
+			Label versionLabel = new Label();
+			versionLabel.Left = nameLabel.Left + Constants.HorizontalSpace;
+			versionLabel.Top = nameLabel.Bottom + Constants.VerticalSpace;
+			versionLabel.AutoSize = true;
+			versionLabel.Text = "Version 1.0";
 
-			Label label3 = new Label();
-			label3.Left = label2.Left;
-			label3.Top = label2.Bottom + Constants.VerticalSpace;
-			label3.Size = new Size(160, 23);
-			label3.Text = "Copyright © 2005 Jane Doe";
+			Label copyrightLabel = new Label();
+			copyrightLabel.Left = versionLabel.Left;
+			copyrightLabel.Top = versionLabel.Bottom + Constants.VerticalSpace;
+			copyrightLabel.Size = new Size(160, 23);
+			copyrightLabel.Text = "Copyright © 2005 Jane Doe";
 
-			Label label4 = new Label();
-			label4.Left = label3.Left;
-			label4.Top = label3.Bottom + Constants.VerticalSpace;
-			label4.Size = new Size(236, 33);
-			label4.Text = "For questions, comments and suggestions, please email:";
+			Label contactLabel = new Label();
+			contactLabel.Left = copyrightLabel.Left;
+			contactLabel.Top = copyrightLabel.Bottom + Constants.VerticalSpace;
+			contactLabel.Size = new Size(236, 33);
+			contactLabel.Text = "For questions, comments and suggestions, please email:";
 
-			Label label5 = new Label();
-			label5.Left = label4.Left;
-			label5.Top = label4.Bottom;
-			label5.AutoSize = true;
-			label5.Text = "jane.doe@mail.example";
-			label5.ForeColor = Color.Blue;
-			label5.Cursor = Cursors.Hand;
-			label5.Click += new EventHandler(EmailLabelClickEventHandler);
+			Label emailLabel = new Label();
+			emailLabel.Left = contactLabel.Left;
+			emailLabel.Top = contactLabel.Bottom;
+			emailLabel.AutoSize = true;
+			emailLabel.Text = "jane.doe@mail.example";
+			emailLabel.ForeColor = Color.Blue;
+			emailLabel.Cursor = Cursors.Hand;
+			emailLabel.Click += new EventHandler(EmailLabelClickEventHandler);
 
-			aboutPanel.Controls.Add(label1);
-			aboutPanel.Controls.Add(label2);
-			aboutPanel.Controls.Add(label3);
-			aboutPanel.Controls.Add(label4);
-			aboutPanel.Controls.Add(label5);
+			aboutPanel.Controls.Add(nameLabel);
+			aboutPanel.Controls.Add(versionLabel);
+			aboutPanel.Controls.Add(copyrightLabel);
+			aboutPanel.Controls.Add(contactLabel);
+			aboutPanel.Controls.Add(emailLabel);
 			// The panel is sized to its labels after they are added, since the Find methods
 			// measure only controls already in the container.
 			aboutPanel.Width = ControlHandling.FindRightControl(aboutPanel);
@@ -80,13 +80,13 @@ namespace PolyGo
 
 			this.Controls.Add(aboutPanel);
 
-			Button button1 = new Button();
-			button1.DialogResult = DialogResult.OK;
+			Button okButton = new Button();
+			okButton.DialogResult = DialogResult.OK;
 			// Placed below everything already on the form; the panel must be added before this
 			// line for its height to count.
-			button1.Top = ControlHandling.FindBottomControl(this) + 20;
-			button1.Text = "OK";
-			this.Controls.Add(button1);
+			okButton.Top = ControlHandling.FindBottomControl(this) + 20;
+			okButton.Text = "OK";
+			this.Controls.Add(okButton);
 
 			// Margins of 24 and 20 are added around the outermost control before centering.
 			this.ClientSize = new Size(ControlHandling.FindRightControl(this) + 24, ControlHandling.FindBottomControl(this) + 20);

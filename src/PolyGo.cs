@@ -2172,7 +2172,7 @@ namespace PolyGo
 			Pen pen = new Pen(Color.Black);
 			bool hasFill = true;
 			bool hasLines = true;
-			int numInteriorVertices = 0;
+			int depth = 0;
 
 			// Sets the background color
 			brush.Dispose();
@@ -2208,7 +2208,7 @@ namespace PolyGo
 			else if (this.drawingScheme.LineColorMode == DrawingScheme.ColorMode.None) hasLines = false;
 
 			// Initializes the number of Interior vertices
-			int numInteriorVertices1 = this.pattern.Polygon.Length;
+			int numVertices = this.pattern.Polygon.Length;
 
 			// And initializes the currentIteration, which hops each iteration so that the program can make the lines correctly 
 			Pattern currentIteration = pattern;
@@ -2220,10 +2220,10 @@ namespace PolyGo
 				if (this.drawingScheme.FillColorMode == DrawingScheme.ColorMode.OnePolygonOneColor)
 				{
 					int localColorIndex;
-					// numInteriorVertices counts how many levels deep the loop has gone, so in
+					// depth counts how many levels deep the loop has gone, so in
 					// this mode the colour changes with each nested polygon. Example: with 3
 					// colours, depth 4 uses colour 1.
-					localColorIndex = numInteriorVertices % this.drawingScheme.FillColor.Length;
+					localColorIndex = depth % this.drawingScheme.FillColor.Length;
 					brush.Dispose();
 					brush = new SolidBrush(this.drawingScheme.FillColor[localColorIndex]);
 				}
@@ -2231,17 +2231,17 @@ namespace PolyGo
 				{
 					int localColorIndex;
 					// Line colours follow the same depth cycle as fill colours.
-					localColorIndex = numInteriorVertices % this.drawingScheme.LineColor.Length;
+					localColorIndex = depth % this.drawingScheme.LineColor.Length;
 					pen.Dispose();
 					pen = new Pen(this.drawingScheme.LineColor[localColorIndex], this.drawingScheme.LineWidth);
 				}
 
 				// For the number of vertices used to draw lines
-				for (int i = 0; i < numInteriorVertices1; i++)
+				for (int i = 0; i < numVertices; i++)
 				{
 					// The last vertex wraps back to the first to close the polygon. Example: with
 					// 3 vertices, i = 2 pairs with 0.
-					int iPlus1 = (i + 1) % numInteriorVertices1;
+					int iPlus1 = (i + 1) % numVertices;
 
 					// If painted the fills, and it's not the last defined iteration
 					if (hasFill & currentIteration.NextStep != null)
@@ -2253,7 +2253,7 @@ namespace PolyGo
 							// Custom colours run on continuously across levels. Example: for a
 							// triangle with 5 colours, at depth 2 with i = 1, the index is (1 +
 							// 2·3) % 5 = 2.
-							colorIndex = (i + numInteriorVertices * numInteriorVertices1) % drawingScheme.FillColor.Length;
+							colorIndex = (i + depth * numVertices) % drawingScheme.FillColor.Length;
 							brush.Dispose();
 							brush = new SolidBrush(drawingScheme.FillColor[colorIndex]);
 						}
@@ -2267,7 +2267,7 @@ namespace PolyGo
 						}
 
 						// Initialize the vertices for the polygon
-						PointF[] localRectangle = new PointF[]
+						PointF[] localTriangle = new PointF[]
 						{
 							currentIteration.NextStep.Polygon.Vertices[i],
 						  currentIteration.Polygon.Vertices[iPlus1],
@@ -2280,11 +2280,11 @@ namespace PolyGo
 							// For counterclockwise patterns, the outer corner of each triangle is
 							// the current vertex rather than the next one, which mirrors how the
 							// lines are joined further down.
-							localRectangle[1] = currentIteration.Polygon.Vertices[i];
+							localTriangle[1] = currentIteration.Polygon.Vertices[i];
 						}
 
 						// Now paints it
-						graphicsContext.FillPolygon(brush, localRectangle);
+						graphicsContext.FillPolygon(brush, localTriangle);
           
 						// If there are no lines
 						if (this.drawingScheme.LineColorMode == DrawingScheme.ColorMode.None)
@@ -2293,7 +2293,7 @@ namespace PolyGo
 							Pen tempPen = new Pen(brush, 1.0f);
 							// With no lines drawn, outlining each triangle in its own fill colour
 							// covers the thin gaps left between adjacent filled triangles.
-							graphicsContext.DrawPolygon(tempPen, localRectangle);
+							graphicsContext.DrawPolygon(tempPen, localTriangle);
 							tempPen.Dispose();
 						}
 					}
@@ -2305,17 +2305,17 @@ namespace PolyGo
 					// Only the innermost polygon, the one with no NextStep, gets the inner fill.
 					// This reads NumSides vertices from that polygon.
 					Brush localBrush = new SolidBrush(this.drawingScheme.InnerFillColor);
-					PointF[] localRectangle = new PointF[this.drawingScheme.NumSides];
+					PointF[] innerPolygon = new PointF[this.drawingScheme.NumSides];
 					for (int i = 0; i < this.drawingScheme.NumSides; i++)
-						localRectangle[i] = currentIteration.Polygon.Vertices[i];
-					graphicsContext.FillPolygon(localBrush, localRectangle);
+						innerPolygon[i] = currentIteration.Polygon.Vertices[i];
+					graphicsContext.FillPolygon(localBrush, innerPolygon);
 					localBrush.Dispose();
 				}
 
 				// For each vertex
-				for (int i = 0; i < numInteriorVertices1; i++)
+				for (int i = 0; i < numVertices; i++)
 				{
-					int iPlus1 = (i + 1) % numInteriorVertices1;
+					int iPlus1 = (i + 1) % numVertices;
 
 					// If painting lines
 					if (hasLines)
@@ -2326,7 +2326,7 @@ namespace PolyGo
 							int colorIndex;
 							// This follows the same continuous colour cycle as the custom fill
 							// above.
-							colorIndex = (i + numInteriorVertices * numInteriorVertices1) % this.drawingScheme.LineColor.Length;
+							colorIndex = (i + depth * numVertices) % this.drawingScheme.LineColor.Length;
 							pen.Dispose();
 							pen = new Pen(this.drawingScheme.LineColor[colorIndex], drawingScheme.LineWidth);
 						}
@@ -2355,10 +2355,10 @@ namespace PolyGo
 				}
 				// The depth counter advances once per nested level, and it drives the per-polygon
 				// and custom colour cycles.
-				numInteriorVertices++;
+				depth++;
 				currentIteration = currentIteration.NextStep;
 			}
-			numInteriorVertices = 0;
+			depth = 0;
 			brush.Dispose();
 			pen.Dispose();
 			graphicsContext.Dispose();
