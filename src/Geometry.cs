@@ -95,7 +95,6 @@ namespace PolyGo
 					lastPolygon = true;
 			}
 			
-			currentStep = null;
 			// depth is static and must be reset, or the next pattern would start at the old depth.
 			depth = 0;
 

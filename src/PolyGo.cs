@@ -1891,12 +1891,10 @@ namespace PolyGo
 
 			// Sets the background buttons color accordingly
 			this.backgroundColorButton.BackColor = this.BackColor = this.drawingScheme.BackgroundColor;
-				// This repeats the assignment made on the line above.
-				this.BackColor = this.drawingScheme.BackgroundColor;
-				// Enables the inner fill color button if "InnerFill" is enabled
-				this.innerFillCheckBox.Checked = this.innerFillColorPanel.Enabled = drawingScheme.InnerFill;
-				// Sets the inner fill color button to the appropriate color
-				this.innerFillColorButton.BackColor = drawingScheme.InnerFillColor;
+			// Enables the inner fill color button if "InnerFill" is enabled
+			this.innerFillCheckBox.Checked = this.innerFillColorPanel.Enabled = drawingScheme.InnerFill;
+			// Sets the inner fill color button to the appropriate color
+			this.innerFillColorButton.BackColor = drawingScheme.InnerFillColor;
 		}
 
 		/// <summary>
@@ -2358,7 +2356,6 @@ namespace PolyGo
 				depth++;
 				currentIteration = currentIteration.NextStep;
 			}
-			depth = 0;
 			brush.Dispose();
 			pen.Dispose();
 			graphicsContext.Dispose();
